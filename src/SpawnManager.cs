@@ -23,8 +23,8 @@ public class SpawnManager : MonoBehaviour
     void SpawnEnemy()
     {
         Vector3 spawnPos = new Vector3(Random.Range(-spawnRangeX, spawnRangeX), spawnPosY, spawnPosZ);
-        GameObject thePrefab = Instantiate(enemy[0], spawnPos, enemy[0].transform.rotation);
-        EnemyMovement enemyMovement = thePrefab.GetComponent<EnemyMovement>();
+        GameObject spawnedEnemy = Instantiate(enemy[0], spawnPos, enemy[0].transform.rotation);
+        EnemyMovement enemyMovement = spawnedEnemy.GetComponent<EnemyMovement>();
         // Assign the player reference to the enemy movement script
         if (enemyMovement != null)
         {
@@ -34,8 +34,8 @@ public class SpawnManager : MonoBehaviour
     void SpawnEnemy1()
     {
         Vector3 spawnPos = new Vector3(Random.Range(-spawnRangeX, spawnRangeX), spawnPosY, spawnPosZ);
-        GameObject thePrefab = Instantiate(enemy[1], spawnPos, enemy[1].transform.rotation);
-        EnemyMovement enemyMovement = thePrefab.GetComponent<EnemyMovement>();
+        GameObject spawnedEnemy = Instantiate(enemy[1], spawnPos, enemy[1].transform.rotation);
+        EnemyMovement enemyMovement = spawnedEnemy.GetComponent<EnemyMovement>();
         // Assign the player reference to the enemy movement script
         if (enemyMovement != null)
         {
