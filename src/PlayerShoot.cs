@@ -48,8 +48,8 @@ public class PlayerShoot : MonoBehaviour
             reloadSliderToggle.SetActive(true);
             ReloadGun();
         }
-        int minimumValue = 29;
-        if(Input.GetKeyDown(KeyCode.R) && ammo <= minimumValue && Time.timeScale == 1)
+        int reloadThreshold = 29;
+        if(Input.GetKeyDown(KeyCode.R) && ammo <= reloadThreshold && Time.timeScale == 1)
         {
             manualReload = true;
             StopAllCoroutines();
